@@ -28,6 +28,7 @@ namespace ExcellentNpcFilter
         {
             private static Wnd_NpcGentrate instance = Wnd_NpcGentrate.Instance;
             private static int i;
+			private static bool redrawing;
 
             /// <summary>
             /// Postfix takes no parameters, so the drawn slot index is kept in a static field
@@ -39,29 +40,31 @@ namespace ExcellentNpcFilter
             }
             static void Postfix()
             {
-                if (enabled == true)
+                if (enabled == true && !redrawing)
                 {
+					redrawing = true;
                     NpcSkillData sd = instance.Mechine.npcs[i].PropertyMgr.SkillData;
                     if (i == 0)
                     {
                         // Slot 0 is kept only with instruct evaluation of at least 60 and a love
                         // of at least 1.
-                        if (sd.GetSkillEvaluate(g_emNpcSkillType.skill_instruct).x < 60 || sd.GetSkillLove(g_emNpcSkillType.skill_instruct) < 1)
+                        while (sd.GetSkillEvaluate(g_emNpcSkillType.skill_instruct).x < 60 || sd.GetSkillLove(g_emNpcSkillType.skill_instruct) < 1)
                         {
                             // The redraw has no attempt limit and repeats until a draw passes.
                             instance.RandomNpc(i);
-                            Postfix();
+							sd = instance.Mechine.npcs[i].PropertyMgr.SkillData;
                         }
                     }
                     if (i == 1)
                     {
                         // Slot 1 needs charming of at least 24 and instruct of at least 30.
-                        if (sd.GetSkillEvaluate(g_emNpcSkillType.skill_charming).x < 24 || sd.GetSkillEvaluate(g_emNpcSkillType.skill_instruct).x < 30)
+                        while (sd.GetSkillEvaluate(g_emNpcSkillType.skill_charming).x < 24 || sd.GetSkillEvaluate(g_emNpcSkillType.skill_instruct).x < 30)
                         {
                             instance.RandomNpc(i);
-                            Postfix();
+							sd = instance.Mechine.npcs[i].PropertyMgr.SkillData;
                         }
                     }
+					redrawing = false;
                 }
             }
         }
